@@ -222,7 +222,7 @@ namespace SharpReader16
             }
             defaultPageCollection.StorageOptions.MemoryThreshold = ullMemoryThreshold;
 
-            using (CDocument docResult = new CDocument(argIdrs, false))
+            using (CDocument docResult = new CDocument(argIdrs, defaultPageCollection))
             {
                 using (CImageIO objImageIO = new CImageIO(argIdrs))
                 {
@@ -511,6 +511,7 @@ namespace SharpReader16
             CompressionQuality compressionQuality = this.GetCompressionQuality();
             CJpegCompressionOptions jpegOptions = new CJpegCompressionOptions();
             jpegOptions.CompressionQuality = compressionQuality;
+            objXlsxOutputParams.JpegCompressionOptions = jpegOptions;
 
             return objXlsxOutputParams;
         }
