@@ -164,15 +164,14 @@ namespace SharpReader16.Tests
         }
 
         /// <summary>
-        /// A format number out of range or an unsupported text encoding leaves no params: the next document is refused
+        /// A format number out of range or an unsupported text encoding keeps the format chosen before
         /// </summary>
         [Theory]
         [InlineData("9\n")]
         [InlineData("1\n3\n")]
-        public void ChoiceThatLeavesNoParams_RefusesTheNextDocument(string strFormattingInput)
+        public void ChoiceThatLeavesNoParams_KeepsTheFormatChosenBefore(string strFormattingInput)
         {
-            Assert.Null(WriteDocumentWith(strFormattingInput));
-            Assert.Contains("The set of parameters provided is not supported. Please check the parameters.", m_strError);
+            Assert.Equal("Output params: CEpubOutputParams", WriteDocumentWith("7\n4\n" + strFormattingInput)[1]);
             Assert.Equal(strFormattingInput == "1\n3\n", m_strError.Contains("Unsupported choice."));
         }
     }

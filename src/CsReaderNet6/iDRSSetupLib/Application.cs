@@ -75,12 +75,18 @@ namespace SharpReader16
                                         break;
                                     // Change formatting parameters
                                     case "4":
+                                        COutputParams newOutputParameters = this.GetFormattingParameters();
+                                        // Keep the old output format parameters when no format was chosen
+                                        if (newOutputParameters == null)
+                                        {
+                                            break;
+                                        }
                                         // Dispose of old output format parameters
                                         if (outputParameters != null)
                                         {
                                             outputParameters.Dispose();
                                         }
-                                        outputParameters = this.GetFormattingParameters();
+                                        outputParameters = newOutputParameters;
                                         break;
                                     // Change threads and memory usage options
                                     case "5":
