@@ -200,7 +200,7 @@ namespace SharpReader16
         //Creates the document and saves it to file by using the iDRS objects
         private void CreateDocument(CIDRS argIdrs, CPageProcessing argPageProcessing, COutputParams argDocumentOutputParameters)
         {
-            Stopwatch startUpStarted = new Stopwatch();
+            Stopwatch stopwatchFormatting = new Stopwatch();
             Stopwatch totalTimeStopwatch = new Stopwatch();
             Stopwatch stopwatchLoad = new Stopwatch();
             Stopwatch stopwatchRead = new Stopwatch();
@@ -265,19 +265,19 @@ namespace SharpReader16
                 String strOutputFilePath = Console.ReadLine().Trim();
                 Console.WriteLine();
                 totalTimeStopwatch.Start();
-                startUpStarted.Start();
+                stopwatchFormatting.Start();
                 using (CDocumentWriter documentWriter = new CDocumentWriter(argIdrs))
                 {
                     documentWriter.OutputParams = argDocumentOutputParameters;
                     documentWriter.Save(strOutputFilePath, docResult);
                 }
-                startUpStarted.Stop();
+                stopwatchFormatting.Stop();
                 totalTimeStopwatch.Stop();
 
                 SampleUtils.ShowElapsedTime("Total elapsed time", totalTimeStopwatch);
                 SampleUtils.ShowElapsedTime("File loading", stopwatchLoad);
                 SampleUtils.ShowElapsedTime("Image reading", stopwatchRead);
-                SampleUtils.ShowElapsedTime("Formatting", startUpStarted);
+                SampleUtils.ShowElapsedTime("Formatting", stopwatchFormatting);
             }
         } // End of createDocument
 
@@ -721,8 +721,8 @@ namespace SharpReader16
 
         private CDocxOutputParams GetDocxParameters()
         {
-            List<PageLayout> htmlPageLayout = new List<PageLayout>() { PageLayout.plNoLayout, PageLayout.plPresentationFrame, PageLayout.plEditableFrame, PageLayout.plImageFrame };
-            PageLayout layout = this.GetPageLayout(htmlPageLayout);
+            List<PageLayout> docxPageLayout = new List<PageLayout>() { PageLayout.plNoLayout, PageLayout.plPresentationFrame, PageLayout.plEditableFrame, PageLayout.plImageFrame };
+            PageLayout layout = this.GetPageLayout(docxPageLayout);
 
             CDocxOutputParams objDocxOutputParams = new CDocxOutputParams(layout);
 
@@ -905,8 +905,8 @@ namespace SharpReader16
                 Console.WriteLine("(1) Level III (Acrobat 6.0 and higher)");
                 Console.WriteLine("(2) Level I (Acrobat 5.0 and higher)");
 
-                Int32 iCompressiLevel = SampleUtils.GetAnswerAsInteger("Which compression level do you want to use?");
-                if (iCompressiLevel == 1)
+                Int32 iCompressionLevel = SampleUtils.GetAnswerAsInteger("Which compression level do you want to use?");
+                if (iCompressionLevel == 1)
                 {
                     // JBIG2 Embedded
                     jbig2Options.BitonalFormat = ImageFormat.ifJbig2Embedded;
