@@ -207,8 +207,7 @@ namespace SharpReader16
 
             CDefaultPageCollection defaultPageCollection = new CDefaultPageCollection(argIdrs, false);
             CIDRSSetup.DocumentStorageWorkerThreads = m_uiThreadCount;
-            UInt64 normalization = 1024 * 1024;
-            UInt64 ullMemoryThreshold = normalization;
+            UInt64 ullMemoryThreshold = 1024 * 1024;
             switch (m_uiMemoryModel)
             {
                 // Low memory consumption
@@ -437,7 +436,7 @@ namespace SharpReader16
                     objOutputParameters = this.GetPptxParameters();
                     break;
             }
-            return (COutputParams)objOutputParameters;
+            return objOutputParameters;
         }
 
         // Setup text format parameters
